@@ -80,12 +80,13 @@ namespace WindowResView
             {
                 _currentResultId = value;
                 NotifyChange();
-                // An index of -1 or one past the end leaves the previous currentResult shown.
-                // currentLoadCase must not be null here.
+                // An index of -1 or past the end shows no result. currentLoadCase must not be null
+                // unless the index is -1.
                 if (_currentResultId != -1 && currentLoadCase.results != null && currentLoadCase.results.Count > _currentResultId)
                 { currentResult = currentLoadCase.results[_currentResultId]; }
-                // The legend is shown only for index 0, the forces result.
-                legendVisible = currentResultId == 0;
+                else currentResult = null;
+                // The legend is shown only for the forces result (id 0).
+                legendVisible = currentResult != null && currentResult.id == 0;
                 unit = setUnit();
             }
         }
@@ -154,9 +155,10 @@ namespace WindowResView
         /// </summary>
         private string setUnit()
         {
-            // The indexes match the order from setID after sorting: 0 forces, 1 reactions ("R"), 2
-            // displacements ("U"). A case missing a result shifts this mapping.
-            switch (currentResultId)
+            // Decided by the shown result's id from setID: 0 forces, 1 reactions ("R"), 2
+            // displacements ("U"); no result shown gives an empty unit.
+            if (currentResult == null) return "";
+            switch (currentResult.id)
             {
                 case 0: return "[kN] [kNm]";
                 case 1: return "[kN]";

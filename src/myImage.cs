@@ -18,7 +18,7 @@ namespace WindowResView
         /// </summary>
         public int id
         {
-            // The id is only used to sort results: 0 default, 1 "R", 2 "U".
+            // Sorts the results and decides the unit and legend: 0 default (forces), 1 "R", 2 "U".
             get { return _id; }
             private set { _id = value; }
         }
