@@ -196,6 +196,7 @@ namespace WindowResView
 
                 //Uzyskanie numeru obciążenia na podstawie nazwy pliku
                 int idLC = GetLoadCaseId(path);
+                if (idLC == -1) continue;
 
                 //Uzyskanie nazwy rezultatu na podstawie nazwy pliku
                 string resName = GetResultName(path);
@@ -270,11 +271,12 @@ namespace WindowResView
         private int GetLoadCaseId(string filePath)
         {
             // The first two characters of the file name are the load case number, e.g. "03_R.png"
-            // gives 3 and is shown as "Przypadek 4". A name shorter than two characters or not
-            // numeric throws.
+            // gives 3 and is shown as "Przypadek 4". A name shorter than two characters throws; a
+            // name that does not begin with a number gives -1, and its file is skipped.
             string idText = Path.GetFileName(filePath).Substring(0, 2);
             if (idText.Substring(0, 1) == "0") idText = idText.Substring(1, 1);
-            return Convert.ToInt32(idText);
+            int idLC;
+            return int.TryParse(idText, out idLC) ? idLC : -1;
         }
 
         /// <summary>
