@@ -272,7 +272,8 @@ namespace WindowResView
         {
             // The first two characters of the file name are the load case number, e.g. "03_R.png"
             // gives 3 and is shown as "Przypadek 4". A name shorter than two characters throws; a
-            // name that does not begin with a number gives -1, and its file is skipped.
+            // name whose first two characters are no number, e.g. "1_R.png", gives -1, and its
+            // file is skipped.
             string idText = Path.GetFileName(filePath).Substring(0, 2);
             if (idText.Substring(0, 1) == "0") idText = idText.Substring(1, 1);
             int idLC;
