@@ -36,8 +36,8 @@ namespace WindowResView
             // the message box.
             if (Directory.Exists(mainPathBC))
             {
-                MainWindow MainWindow = new MainWindow(mainPathBC);
-                MainWindow.Show();
+                MainWindow mainWindow = new MainWindow(mainPathBC);
+                mainWindow.Show();
             }
             else
             {
