@@ -27,7 +27,7 @@ namespace WindowResView
         private bool _legendVisible;
 
         //PropertyChanged
-        public event PropertyChangedEventHandler PropertyChanged = delegate (object sender, System.ComponentModel.PropertyChangedEventArgs e) { };
+        public event PropertyChangedEventHandler PropertyChanged = delegate (object sender, PropertyChangedEventArgs e) { };
         #endregion
         #region Powiadamianie
         private void NotifyChange([CallerMemberName] string propertyChange = "")
